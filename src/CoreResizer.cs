@@ -73,9 +73,8 @@ namespace TaldeLin
                 FileInfo fi = new FileInfo(filename);
                 lblCurrentFile.Text = filename;
                 txtLog.Text += "Processing... " + filename + "\r\n";
-                // The extension is cut at the last dot. A file name with no dot makes LastIndexOf
-                // return -1, and Substring throws.
-                string baseName = fi.Name.Substring(0, fi.Name.LastIndexOf('.')) + this._session.nameAppend + ".jpg";
+                // The extension is cut off; a file name with no dot is kept whole.
+                string baseName = Path.GetFileNameWithoutExtension(fi.Name) + this._session.nameAppend + ".jpg";
                 bmp.Save(this._session.outputPath + "/" + baseName, ici, eps);
                 bmp.Dispose();
 
@@ -99,10 +98,10 @@ namespace TaldeLin
                 // This must match the swap in ProcessSingle, or the reported size would differ
                 // from the bitmap it builds. In percentage mode the source width is paired with
                 // the height percentage after a quarter turn.
-                if (Math.Abs(this._session.RotValue) == 90)
+                if (this._session.IsRotate && Math.Abs(this._session.RotValue) == 90)
                 {
                     // A 3000x2000 source at 50% width and 25% height, turned 90 degrees, gives
-                    // 3000*0.25 by 2000*0.5 = 750x1000.
+                    // 2000*0.25 by 3000*0.5 = 500x1500.
                     return new Size((int) (fi.height * this._session.TargetHeight / 100.0f), (int) (fi.width * this._session.TargetWidth / 100.0f));
                 }
                 else
@@ -113,7 +112,7 @@ namespace TaldeLin
             }
             else
             {
-                if (Math.Abs(this._session.RotValue) == 90)
+                if (this._session.IsRotate && Math.Abs(this._session.RotValue) == 90)
                 {
                     return new Size(this._session.TargetHeight, this._session.TargetWidth);
                 }
@@ -252,12 +251,12 @@ namespace TaldeLin
                         g.TranslateTransform(-(tar.Width >> 2),  // move the drawing point
                                             (tar.Height >> 1) - (int)(water.Height * scale / 2));
                         int r = 0, t;
-                        // The step is 1.3 times the scaled width, leaving a 30% gap. If the scaled
-                        // width truncates to 0 the step is 0, and this loop never ends.
-                        for(int i = 0; i < tar.Width; i += (int)(water.Width * scale * 1.3f))
+                        // The step is 1.3 times the scaled width, leaving a 30% gap, and at least
+                        // one pixel.
+                        for(int i = 0; i < tar.Width; i += Math.Max(1, (int)(water.Width * scale * 1.3f)))
                         {
                             r = 0;
-                            for (t = -(int)(water.Height * scale); t < tar.Height; t += (int)(water.Height * scale * 1.3f))
+                            for (t = -(int)(water.Height * scale); t < tar.Height; t += Math.Max(1, (int)(water.Height * scale * 1.3f)))
                             {
                                 g.DrawImage(water,
                                             new Rectangle( i - (int)(r % 2 == 0 ? water.Width * scale / 2 : 0),
@@ -304,8 +303,8 @@ namespace TaldeLin
                 {
                     // The font size grows one point at a time from 24 until the text is wider than
                     // the image, or until 299 is reached. big ends as the first size that
-                    // overflows, so mode 2 draws text slightly wider than the image.
-                    int big = 24;
+                    // overflows, fit as the largest that fits (24 where even 24 is too wide).
+                    int big = 24, fit = 24;
                     // font
                     for (int i = 24; i < 300; i++)
                     {
@@ -318,6 +317,7 @@ namespace TaldeLin
                         {
                             break;
                         }
+                        fit = i;
                     }
 
                     if (this._session.WatermarkMode == 0)
@@ -340,6 +340,8 @@ namespace TaldeLin
                     }
                     else if (this._session.WatermarkMode == 2)
                     {
+                        this._watermarkFont.Dispose();
+                        this._watermarkFont = new Font(FontFamily.GenericSerif, fit);
                         SizeF siz = g.MeasureString(this._session.ImageWatermarkString, this._watermarkFont);
                         g.TranslateTransform((tar.Width >> 1) - (int)(siz.Width / 2),
                                 (tar.Height >> 1) - (int)(siz.Height / 2));
@@ -360,12 +362,11 @@ namespace TaldeLin
                                             (tar.Height >> 1) - (int)(siz.Height / 2));
                         int r = 0, t;
                         // The column step is 1.5 times the text width and the row step 1.3 times
-                        // its height. These are truncated to int, so an empty string gives a step
-                        // of 0 and the loop never ends.
-                        for(int i = 0; i < tar.Width; i += (int)(siz.Width * 1.5f))
+                        // its height, each at least one pixel.
+                        for(int i = 0; i < tar.Width; i += Math.Max(1, (int)(siz.Width * 1.5f)))
                         {
                             r = 0;
-                            for (t = -(int)siz.Height; t < tar.Height; t += (int)(siz.Height * 1.3f))
+                            for (t = -(int)siz.Height; t < tar.Height; t += Math.Max(1, (int)(siz.Height * 1.3f)))
                             {
                                 g.DrawString(this._session.ImageWatermarkString,
                                     this._watermarkFont,
@@ -456,10 +457,11 @@ namespace TaldeLin
                 }
                 else
                 {
+                    // Each image's text logo starts from the constructor's size and shrinks by 20%
+                    // per pass until the text fits the width.
+                    this._logoFont.Dispose();
+                    this._logoFont = new Font(FontFamily.GenericSerif, 14.0f);
                     SizeF logoStringSize = g.MeasureString(this._session.ImageOverlayLogoString, this._logoFont);
-                    // The text logo font shrinks by 20% per pass until the text fits the width.
-                    // The smaller _logoFont persists and is reused for later images, so sizes only
-                    // shrink across a batch.
                     while (logoStringSize.Width > tar.Width)
                     {
                         float orisiz = this._logoFont.Size;

@@ -21,9 +21,8 @@ namespace TaldeLin
 
         public override int GetHashCode()
         {
-            // Hash comes from the object identity, so it differs for entries that Equals says are
-            // equal.
-            return base.GetHashCode();
+            // Follows Equals: entries with the same file name hash alike.
+            return this.filename.GetHashCode();
         }
     }
 }

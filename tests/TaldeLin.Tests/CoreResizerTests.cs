@@ -1,6 +1,9 @@
 namespace TaldeLin.Tests
 {
     using System.Drawing;
+    using System.IO;
+    using System.Threading.Tasks;
+    using System.Windows.Forms;
     using Xunit;
 
     public class CoreResizerTests
@@ -67,6 +70,66 @@ namespace TaldeLin.Tests
                     Assert.Equal(Color.Blue.ToArgb(), bmp.GetPixel(190, 95).ToArgb());
                 }
             }
+        }
+
+        [Fact]
+        public void CommentedFaultsAreMended()
+        {
+            string folder = TestImages.NewFolder();
+            string small = TestImages.Write(folder, "small.png", 60, 60, Color.Black);
+            string wide = TestImages.Write(folder, "wide.png", 600, 300, Color.Black);
+            File.Copy(wide, Path.Combine(folder, "photo"));
+
+            // A file name with no dot is saved under its whole name.
+            WorkSession session = Session(40, 20, Path.Combine(folder, "photo"));
+            session.outputPath = folder;
+            new CoreResizer(session).ProcessAllAndSave(new ProgressBar(), new Label(), new TextBox());
+            Assert.True(File.Exists(Path.Combine(folder, "photo_sm.jpg")));
+
+            // The size reported is the bitmap's size when RotValue is set but IsRotate is not.
+            session.RotValue = 90;
+            using (Bitmap bmp = Process(session))
+            {
+                Assert.Equal(new CoreResizer(session).GetTargetSize(0), bmp.Size);
+            }
+
+            // Each image's text logo has the same size whatever image came before it.
+            session = Session(100, 100, small, wide);
+            session.PercentageMode = true;
+            session.IsAddOverlayLogo = true;
+            session.ImageOverlayLogoString = "A logo wider than sixty pixels";
+            CoreResizer batch = new CoreResizer(session);
+            batch.ProcessSingle(0).Dispose();
+            using (Bitmap afterSmall = batch.ProcessSingle(1))
+            using (Bitmap alone = new CoreResizer(session).ProcessSingle(1))
+            {
+                Assert.True(Changed(afterSmall, alone).IsEmpty);
+            }
+
+            // A tiled image mark on a tiny output ends.
+            session = Session(3, 3, wide);
+            session.IsAddWatermark = session.IsImageWatermark = true;
+            session.ImageWatermarkString = wide;
+            session.WatermarkMode = 1;
+            Assert.True(Task.Run(() => Process(session).Dispose()).Wait(20000));
+
+            // The large centred text mark fits inside the image.
+            session = Session(600, 300, wide);
+            using (Bitmap plain = Process(session))
+            {
+                session.IsAddWatermark = true;
+                session.ImageWatermarkString = "WWWWWWWW";
+                session.WatermarkMode = 2;
+                using (Bitmap bmp = Process(session))
+                {
+                    Rectangle box = Changed(plain, bmp);
+                    Assert.True(box.Left > 0 && box.Right < 600, box.ToString());
+                }
+            }
+
+            ImageFileInfo a = new ImageFileInfo(), b = new ImageFileInfo();
+            a.filename = b.filename = wide;
+            Assert.Equal(a.GetHashCode(), b.GetHashCode());
         }
     }
 }
