@@ -14,6 +14,9 @@ namespace TaldeLin
         public const string STEP1_DESC = "Choose the images to process";
         public const string ERROR_NO_IMAGE_FILES = "Please add at least one image.";
         public const string ERROR_NOT_IMAGE_FILES = "These files are not valid images and were not added:\r\n";
+        public const string STEP2_TITLE = "Step 2: Resize && Rotate";
+        public const string STEP2_DESC = "Choose the size of the output images and their rotation";
+        public const string ERROR_RESIZE_SIZE_MISSING = "Please enter a width and a height above 0.";
         public const string STEP4_TITLE = "Step 4: Overlay Logo && Text";
         public const string STEP4_DESC = "Insert overlay logo";
         public const string ERROR_OVERLAY_LOGO_TYPE_SELECTED = "Please select Image Logo or Text Logo.";
@@ -66,7 +69,7 @@ namespace TaldeLin
         {
             this.InitializeComponent();
             Step1_ImageFiles step1 = new Step1_ImageFiles(this.Session);
-            this._pages = new WizardPage[] { step1, new Step4_OverlayLogo(this.Session) };
+            this._pages = new WizardPage[] { step1, new Step2_Resize(this.Session), new Step4_OverlayLogo(this.Session) };
             step1.AddFiles(args);
             this.ShowPage(0);
         }

@@ -44,6 +44,48 @@ namespace TaldeLin.Tests
             return box;
         }
 
+        /// <summary>
+        /// The image has the size asked for and reported, is covered to its corners, and shows
+        /// the source's blue left quarter at one point and its red at another.
+        /// </summary>
+        private static void AssertResized(WorkSession session, Size size, Point blue, Point red)
+        {
+            CoreResizer resizer = new CoreResizer(session);
+            using (Bitmap bmp = resizer.ProcessSingle(0))
+            {
+                Assert.Equal(size, bmp.Size);
+                Assert.Equal(size, resizer.GetTargetSize(0));
+                Assert.Equal(Color.Blue.ToArgb(), bmp.GetPixel(blue.X, blue.Y).ToArgb());
+                Assert.Equal(Color.Red.ToArgb(), bmp.GetPixel(red.X, red.Y).ToArgb());
+                Assert.InRange(bmp.GetPixel(0, 0).A, 200, 255);
+                Assert.InRange(bmp.GetPixel(size.Width - 1, size.Height - 1).A, 200, 255);
+            }
+        }
+
+        [Fact]
+        public void ResizeCoversTheFrameKeepsTheCentreAndTurns()
+        {
+            string folder = TestImages.NewFolder();
+            WorkSession session = Session(100, 100, TestImages.Write(folder, "photo.png", 400, 300, Color.Red, Color.Blue));
+            // Drawn 133 x 100 at x = -16, so the blue quarter ends at x = 17.
+            AssertResized(session, new Size(100, 100), new Point(5, 50), new Point(25, 50));
+            session.PercentageMode = true;
+            session.TargetWidth = 50;
+            session.TargetHeight = 25;
+            AssertResized(session, new Size(200, 75), new Point(20, 40), new Point(60, 40));
+            // A turn swaps the frame; the blue quarter goes to the top, the bottom or the right.
+            session.PercentageMode = false;
+            session.TargetWidth = 100;
+            session.TargetHeight = 50;
+            session.IsRotate = true;
+            session.RotValue = 90;
+            AssertResized(session, new Size(50, 100), new Point(25, 5), new Point(25, 60));
+            session.RotValue = -90;
+            AssertResized(session, new Size(50, 100), new Point(25, 95), new Point(25, 40));
+            session.RotValue = 180;
+            AssertResized(session, new Size(100, 50), new Point(95, 25), new Point(50, 25));
+        }
+
         [Fact]
         public void OverlayLogoIsDrawnWhereItsPositionPutsIt()
         {
