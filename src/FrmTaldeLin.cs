@@ -17,6 +17,11 @@ namespace TaldeLin
         public const string STEP2_TITLE = "Step 2: Resize && Rotate";
         public const string STEP2_DESC = "Choose the size of the output images and their rotation";
         public const string ERROR_RESIZE_SIZE_MISSING = "Please enter a width and a height above 0.";
+        public const string STEP3_TITLE = "Step 3: Watermark";
+        public const string STEP3_DESC = "Insert watermark";
+        public const string ERROR_WATERMARK_TYPE_SELECTED = "Please select Image Watermark or Text Watermark.";
+        public const string ERROR_WATERMARK_IMAGE_MISSING = "Please choose the image file of the watermark.";
+        public const string ERROR_WATERMARK_TEXT_MISSING = "Please enter the text of the watermark.";
         public const string STEP4_TITLE = "Step 4: Overlay Logo && Text";
         public const string STEP4_DESC = "Insert overlay logo";
         public const string ERROR_OVERLAY_LOGO_TYPE_SELECTED = "Please select Image Logo or Text Logo.";
@@ -69,7 +74,7 @@ namespace TaldeLin
         {
             this.InitializeComponent();
             Step1_ImageFiles step1 = new Step1_ImageFiles(this.Session);
-            this._pages = new WizardPage[] { step1, new Step2_Resize(this.Session), new Step4_OverlayLogo(this.Session) };
+            this._pages = new WizardPage[] { step1, new Step2_Resize(this.Session), new Step3_Watermark(this.Session), new Step4_OverlayLogo(this.Session) };
             step1.AddFiles(args);
             this.ShowPage(0);
         }

@@ -317,7 +317,7 @@ namespace TaldeLin
                 this._session.ImageOverlayLogoString = this.txtImageLogoFile.Text;
                 base.IsAllowNext = this.txtImageLogoFile.Text.Length > 0;
                 base.ErrorString = FrmTaldeLin.ERROR_OVERLAY_LOGO_IMAGE_MISSING;
-                this.CheckValidImageFile();
+                base.CheckValidImageFile(this.txtImageLogoFile.Text);
             }
         }
 
@@ -366,36 +366,7 @@ namespace TaldeLin
             this.cmbLogoPosition.SelectedIndex = this._session.ImageOverlayLogoMode;
             if (this._session.IsImageOverlayLogo)
             {
-                this.CheckValidImageFile();
-            }
-        }
-
-        /// <summary>
-        /// Can only clear IsAllowNext, never set it, so it must run after the length check that may
-        /// have set it to true.
-        /// </summary>
-        private void CheckValidImageFile()
-        {
-            Image image = null;
-            try
-            {
-                if (!System.IO.File.Exists(this.txtImageLogoFile.Text))
-                {
-                    base.IsAllowNext = false;
-                    base.ErrorString = "Image not found.";
-                }
-                else
-                {
-                    // The bitmap is opened only to prove the file decodes, then released at once
-                    // so the file stays unlocked.
-                    image = new Bitmap(this.txtImageLogoFile.Text);
-                    image.Dispose();
-                }
-            }
-            catch (Exception)
-            {
-                base.IsAllowNext = false;
-                base.ErrorString = "Not valid image file.";
+                base.CheckValidImageFile(this.txtImageLogoFile.Text);
             }
         }
     }

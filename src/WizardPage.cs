@@ -1,5 +1,7 @@
 namespace TaldeLin
 {
+    using System;
+    using System.Drawing;
     using System.Windows.Forms;
 
     /// <summary>
@@ -11,5 +13,34 @@ namespace TaldeLin
         public bool IsAllowNext { get; set; }
 
         public string ErrorString { get; set; }
+
+        /// <summary>
+        /// Can only clear IsAllowNext, never set it, so it must run after the length check that may
+        /// have set it to true.
+        /// </summary>
+        protected void CheckValidImageFile(string filename)
+        {
+            Image image = null;
+            try
+            {
+                if (!System.IO.File.Exists(filename))
+                {
+                    this.IsAllowNext = false;
+                    this.ErrorString = "Image not found.";
+                }
+                else
+                {
+                    // The bitmap is opened only to prove the file decodes, then released at once
+                    // so the file stays unlocked.
+                    image = new Bitmap(filename);
+                    image.Dispose();
+                }
+            }
+            catch (Exception)
+            {
+                this.IsAllowNext = false;
+                this.ErrorString = "Not valid image file.";
+            }
+        }
     }
 }

@@ -87,6 +87,30 @@ namespace TaldeLin.Tests
         }
 
         [Fact]
+        public void TextAndImageWatermarksMarkTheImageInEachMode()
+        {
+            string folder = TestImages.NewFolder();
+            string mark = TestImages.Write(folder, "mark.png", 60, 30, Color.White);
+            WorkSession session = Session(300, 200, TestImages.Write(folder, "photo.png", 300, 200, Color.Black));
+            using (Bitmap plain = Process(session))
+            {
+                session.IsAddWatermark = true;
+                foreach (string watermark in new string[] { "TaldeLin", mark })
+                {
+                    session.IsImageWatermark = watermark == mark;
+                    session.ImageWatermarkString = watermark;
+                    for (session.WatermarkMode = 0; session.WatermarkMode < 3; session.WatermarkMode++)
+                    {
+                        using (Bitmap bmp = Process(session))
+                        {
+                            Assert.False(Changed(plain, bmp).IsEmpty, watermark + " in mode " + session.WatermarkMode);
+                        }
+                    }
+                }
+            }
+        }
+
+        [Fact]
         public void OverlayLogoIsDrawnWhereItsPositionPutsIt()
         {
             string folder = TestImages.NewFolder();
