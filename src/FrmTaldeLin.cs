@@ -27,6 +27,10 @@ namespace TaldeLin
         public const string ERROR_OVERLAY_LOGO_TYPE_SELECTED = "Please select Image Logo or Text Logo.";
         public const string ERROR_OVERLAY_LOGO_IMAGE_MISSING = "Please choose the image file of the logo.";
         public const string ERROR_OVERLAY_LOGO_TEXT_MISSING = "Please enter the text of the logo.";
+        public const string STEP5_TITLE = "Step 5: Output";
+        public const string STEP5_DESC = "Choose where and how the images are saved, then press Start";
+        public const string ERROR_OUTPUT_FOLDER_MISSING = "Please choose an existing output folder.";
+        public const string PREVIEW_CAPTION = "Preview: ";
 
         private Panel pnlPage;
         private Button btnBack;
@@ -74,7 +78,7 @@ namespace TaldeLin
         {
             this.InitializeComponent();
             Step1_ImageFiles step1 = new Step1_ImageFiles(this.Session);
-            this._pages = new WizardPage[] { step1, new Step2_Resize(this.Session), new Step3_Watermark(this.Session), new Step4_OverlayLogo(this.Session) };
+            this._pages = new WizardPage[] { step1, new Step2_Resize(this.Session), new Step3_Watermark(this.Session), new Step4_OverlayLogo(this.Session), new Step5_Output(this.Session) };
             step1.AddFiles(args);
             this.ShowPage(0);
         }

@@ -139,6 +139,36 @@ namespace TaldeLin.Tests
         }
 
         [Fact]
+        public void StartWritesEveryImageWithProgressAndLog()
+        {
+            string folder = TestImages.NewFolder();
+            string output = TestImages.NewFolder();
+            WorkSession session = Session(120, 80, TestImages.Write(folder, "one.png", 300, 200, Color.Red), TestImages.Write(folder, "two.png", 200, 300, Color.Blue));
+            session.IsAddWatermark = true;
+            session.ImageWatermarkString = "Mark";
+            session.IsAddOverlayLogo = true;
+            session.ImageOverlayLogoString = "Logo";
+            session.outputPath = output;
+            session.nameAppend = "_web";
+            ProgressBar progressBar = new ProgressBar();
+            TextBox log = new TextBox();
+            CoreResizer resizer = new CoreResizer(session);
+            resizer.ProcessAllAndSave(progressBar, new Label(), log);
+
+            Assert.Equal(2, progressBar.Value);
+            Assert.Equal(progressBar.Maximum, progressBar.Value);
+            for (int i = 0; i < 2; i++)
+            {
+                string name = i == 0 ? "one" : "two";
+                Assert.Contains(Path.Combine(folder, name + ".png"), log.Text);
+                using (Bitmap saved = new Bitmap(Path.Combine(output, name + "_web.jpg")))
+                {
+                    Assert.Equal(resizer.GetTargetSize(i), saved.Size);
+                }
+            }
+        }
+
+        [Fact]
         public void CommentedFaultsAreMended()
         {
             string folder = TestImages.NewFolder();
