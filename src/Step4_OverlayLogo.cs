@@ -364,7 +364,7 @@ namespace TaldeLin
             this.txtTextLogo.Text = this._session.IsImageOverlayLogo ? "" : this._session.ImageOverlayLogoString;
             // This fires SelectedIndexChanged, which writes the same value back to the session.
             this.cmbLogoPosition.SelectedIndex = this._session.ImageOverlayLogoMode;
-            if (this._session.IsImageOverlayLogo)
+            if (this._session.IsAddOverlayLogo && this._session.IsImageOverlayLogo)
             {
                 base.CheckValidImageFile(this.txtImageLogoFile.Text);
             }
