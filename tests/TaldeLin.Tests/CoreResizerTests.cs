@@ -2,7 +2,7 @@ namespace TaldeLin.Tests
 {
     using System.Drawing;
     using System.IO;
-    using System.Threading.Tasks;
+    using System.Threading;
     using System.Windows.Forms;
     using Xunit;
 
@@ -207,7 +207,10 @@ namespace TaldeLin.Tests
             session.IsAddWatermark = session.IsImageWatermark = true;
             session.ImageWatermarkString = wide;
             session.WatermarkMode = 1;
-            Assert.True(Task.Run(() => Process(session).Dispose()).Wait(20000));
+            Thread tiled = new Thread(() => Process(session).Dispose());
+            tiled.IsBackground = true;
+            tiled.Start();
+            Assert.True(tiled.Join(20000));
 
             // The large centred text mark fits inside the image.
             session = Session(600, 300, wide);
