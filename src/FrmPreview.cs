@@ -65,7 +65,7 @@ namespace TaldeLin
             }
             else
             {
-                g.DrawImage(bitmap, (this.picPreview.Width >> 1) - (bitmap.Width >> 1), (this.picPreview.Height >> 1) - (bitmap.Height >> 1));
+                g.DrawImage(bitmap, (this.picPreview.Width >> 1) - (bitmap.Width >> 1), (this.picPreview.Height >> 1) - (bitmap.Height >> 1), bitmap.Width, bitmap.Height);
             }
             g.Dispose();
             this.picPreview.Refresh();

@@ -199,8 +199,13 @@ namespace TaldeLin
                 this.txtImageWatermarkFile.Enabled = true;
                 this.btnBrowse.Enabled = true;
                 this._session.IsImageWatermark = true;
+                this._session.ImageWatermarkString = this.txtImageWatermarkFile.Text;
                 base.IsAllowNext = this.txtImageWatermarkFile.Text.Length > 0;
                 base.ErrorString = FrmTaldeLin.ERROR_WATERMARK_IMAGE_MISSING;
+                if (base.IsAllowNext)
+                {
+                    base.CheckValidImageFile(this.txtImageWatermarkFile.Text);
+                }
             }
         }
 
@@ -212,6 +217,7 @@ namespace TaldeLin
                 this.txtImageWatermarkFile.Enabled = false;
                 this.btnBrowse.Enabled = false;
                 this._session.IsImageWatermark = false;
+                this._session.ImageWatermarkString = this.txtTextWatermark.Text;
                 base.IsAllowNext = this.txtTextWatermark.Text.Length > 0;
                 base.ErrorString = FrmTaldeLin.ERROR_WATERMARK_TEXT_MISSING;
             }

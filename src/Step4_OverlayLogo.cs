@@ -255,9 +255,15 @@ namespace TaldeLin
                 this.txtImageLogoFile.Enabled = true;
                 this.btnBrowse.Enabled = true;
                 this._session.IsImageOverlayLogo = true;
-                // Next is allowed only once a file name has been typed.
+                // The shared string takes this mode's box, so no text is left in it as a path.
+                this._session.ImageOverlayLogoString = this.txtImageLogoFile.Text;
+                // Next is allowed only once a file name has been typed, and the file opens.
                 base.IsAllowNext = this.txtImageLogoFile.Text.Length > 0;
                 base.ErrorString = FrmTaldeLin.ERROR_OVERLAY_LOGO_IMAGE_MISSING;
+                if (base.IsAllowNext)
+                {
+                    base.CheckValidImageFile(this.txtImageLogoFile.Text);
+                }
             }
         }
 
@@ -271,6 +277,7 @@ namespace TaldeLin
                 this.txtImageLogoFile.Enabled = false;
                 this.btnBrowse.Enabled = false;
                 this._session.IsImageOverlayLogo = false;
+                this._session.ImageOverlayLogoString = this.txtTextLogo.Text;
                 // Next is allowed only once some logo text has been typed.
                 base.IsAllowNext = this.txtTextLogo.Text.Length > 0;
                 base.ErrorString = FrmTaldeLin.ERROR_OVERLAY_LOGO_TEXT_MISSING;

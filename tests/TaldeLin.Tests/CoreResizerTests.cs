@@ -136,6 +136,28 @@ namespace TaldeLin.Tests
                     Assert.Equal(Color.Blue.ToArgb(), bmp.GetPixel(190, 95).ToArgb());
                 }
             }
+
+            // Switching modes on page 4 hands on the chosen mode's box, and checks the file again.
+            using (Step4_OverlayLogo page = new Step4_OverlayLogo(session))
+            {
+                RadioButton image = (RadioButton)page.Controls.Find("rdoImageLogo", true)[0];
+                RadioButton text = (RadioButton)page.Controls.Find("rdoTextLogo", true)[0];
+                string missing = Path.Combine(folder, "missing.png");
+                ((CheckBox)page.Controls.Find("chkAddOverlayLogo", true)[0]).Checked = true;
+                text.Checked = true;
+                page.Controls.Find("txtTextLogo", true)[0].Text = "Logo";
+                image.Checked = true;
+                page.Controls.Find("txtImageLogoFile", true)[0].Text = missing;
+                text.Checked = true;
+                Assert.Equal("Logo", session.ImageOverlayLogoString);
+                image.Checked = true;
+                Assert.Equal(missing, session.ImageOverlayLogoString);
+                Assert.False(page.IsAllowNext);
+                // Once the logo is off, showing the page again leaves Next allowed.
+                ((CheckBox)page.Controls.Find("chkAddOverlayLogo", true)[0]).Checked = false;
+                new Panel().Controls.Add(page);
+                Assert.True(page.IsAllowNext);
+            }
         }
 
         [Fact]
@@ -202,12 +224,18 @@ namespace TaldeLin.Tests
                 Assert.True(Changed(afterSmall, alone).IsEmpty);
             }
 
-            // A tiled image mark on a tiny output ends.
+            // A tiled image mark on a tiny output ends, and so does a tiled empty text mark.
             session = Session(3, 3, wide);
             session.IsAddWatermark = session.IsImageWatermark = true;
             session.ImageWatermarkString = wide;
             session.WatermarkMode = 1;
-            Thread tiled = new Thread(() => Process(session).Dispose());
+            Thread tiled = new Thread(() =>
+            {
+                Process(session).Dispose();
+                session.IsImageWatermark = false;
+                session.ImageWatermarkString = "";
+                Process(session).Dispose();
+            });
             tiled.IsBackground = true;
             tiled.Start();
             Assert.True(tiled.Join(20000));
