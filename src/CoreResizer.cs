@@ -167,8 +167,8 @@ namespace TaldeLin
             Graphics g = Graphics.FromImage(tar);
 
             #region Adjust the image size to fit
-            float mWidthRatio = (float)tar.Width / (float)bmp.Width;
-            float mHeightRatio = (float)tar.Height / (float)bmp.Height;
+            float mWidthRatio = (float)tar.Width / bmp.Width;
+            float mHeightRatio = (float)tar.Height / bmp.Height;
             float maxRatio = Math.Max(mWidthRatio, mHeightRatio);
             float adjustedWidth = bmp.Width * maxRatio;
             float adjustedHeight = bmp.Height * maxRatio;
@@ -372,7 +372,7 @@ namespace TaldeLin
                                     this._watermarkFont,
                                     this._watermarkBrush,
                                     i - (r % 2 == 0 ? siz.Width / 2 : 0),
-                                    (float)t);
+                                    t);
                                 r++;
                             }
                         }

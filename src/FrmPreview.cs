@@ -44,12 +44,12 @@ namespace TaldeLin
                 if (bitmap.Height > bitmap.Width)
                 {
                     // zoom length
-                    ratio_w = bitmap.Width * 1.0f / (float)bitmap.Height;
+                    ratio_w = bitmap.Width * 1.0f / bitmap.Height;
                 }
                 else
                 {
                     // zoom height
-                    ratio_h = (float)bitmap.Height * 1.0f / (float)bitmap.Width;
+                    ratio_h = bitmap.Height * 1.0f / bitmap.Width;
                 }
                 g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.High;
                 // Moving the origin to the centre lets the negative half-sizes below centre the

@@ -20,7 +20,6 @@ namespace TaldeLin
         /// </summary>
         protected void CheckValidImageFile(string filename)
         {
-            Image image = null;
             try
             {
                 if (!System.IO.File.Exists(filename))
@@ -32,8 +31,7 @@ namespace TaldeLin
                 {
                     // The bitmap is opened only to prove the file decodes, then released at once
                     // so the file stays unlocked.
-                    image = new Bitmap(filename);
-                    image.Dispose();
+                    new Bitmap(filename).Dispose();
                 }
             }
             catch (Exception)
