@@ -191,7 +191,7 @@ namespace TaldeLin.Tests
         }
 
         [Fact]
-        public void CommentedFaultsAreMended()
+        public void UnusualInputsSaveAndDrawCorrectly()
         {
             string folder = TestImages.NewFolder();
             string small = TestImages.Write(folder, "small.png", 60, 60, Color.Black);
